@@ -325,7 +325,7 @@ namespace VisualDB
                 // "shop" on ServerName "localhost" gives "shop on localhost".
                 TreeNode databaseNode = new TreeNode(nodeText)
                 {
-                    Image = new ImageResourceHandle("Images.DatabaseDisconnected.gif"),
+                    Image = new ImageResourceHandle("DatabaseDisconnected.gif"),
                     Tag = databaseDAL
                 };
                 // A new node starts disconnected, unloaded and collapsed but expandable. Its
