@@ -180,8 +180,9 @@ namespace VisualDB.Helpers
 			//remove the connection string
 			webConfiguration.ConnectionStrings.ConnectionStrings.Remove(database.Name);
 
-			//save the web.configuration file
-			webConfiguration.Save();
+			// save the web.configuration file in full: a save of the modified parts alone does not
+			// write a removed entry out under Mono
+			webConfiguration.Save(ConfigurationSaveMode.Full);
 		}
 
 		/// <summary>

@@ -338,7 +338,7 @@ namespace Gizmox.WebGUI.Forms
                 CloseClick(this, EventArgs.Empty);
         }
 
-        public class TabPageCollection : IEnumerable
+        public new class TabPageCollection : IEnumerable
         {
             private readonly TabControl _owner;
 
@@ -417,8 +417,8 @@ namespace Gizmox.WebGUI.Forms
             }
         }
 
-        /// <summary>Closes the window with the given answer, as a click on its button does.</summary>
-        public void Answer(DialogResult answer)
+        /// <summary>Closes the window with the given answer.</summary>
+        private void Answer(DialogResult answer)
         {
             DialogResult = answer;
             Close();

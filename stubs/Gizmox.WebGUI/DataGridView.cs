@@ -66,7 +66,7 @@ namespace Gizmox.WebGUI.Forms
 
     public class DataGridViewComboBoxColumn : SWF.DataGridViewComboBoxColumn, DataGridViewColumn
     {
-        public bool AutoComplete { get; set; }
+        public new bool AutoComplete { get; set; }
 
         public new DataGridViewAutoSizeColumnMode AutoSizeMode
         {

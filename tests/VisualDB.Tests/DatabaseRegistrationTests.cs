@@ -1,0 +1,59 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+using SWF = System.Windows.Forms;
+using Gizmox.WebGUI.Forms;
+
+namespace VisualDB.Tests
+{
+    public class DatabaseRegistrationTests : SiteTest
+    {
+        protected override string[] Registered
+        {
+            get { return new string[0]; }
+        }
+
+        [Fact]
+        public void RegisterDatabaseSavesItAndAddsItsNode()
+        {
+            if (InSite())
+                return;
+            MainForm mainForm = StartMainForm();
+            ClickMenu(mainForm, "RegisterDatabase");
+            RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
+            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
+            Field<TextBox>(form, "txtServerName").Text = Server;
+            Field<TextBox>(form, "txtUsername").Text = User;
+            Field<TextBox>(form, "txtPassword").Text = Password;
+            Field<Button>(form, "btnRefreshDatabases").PerformClick();
+            ComboBox databases = Field<ComboBox>(form, "cboDatabase");
+            databases.SelectedIndex = databases.FindStringExact(Database);
+            Field<Button>(form, "btnOk").PerformClick();
+
+            Assert.False(IsOpen<RegisterDatabaseForm>());
+            Assert.Contains("name=\"" + DatabaseNodeText + "\"", File.ReadAllText(WebConfigPath));
+            Assert.Equal(new[] { DatabaseNodeText }, ChildTexts(mainForm.trvObjects.Nodes[0]));
+        }
+
+        [Fact]
+        public void RegisterDatabaseWithWrongPasswordShowsErrorAndStaysOpen()
+        {
+            if (InSite())
+                return;
+            MainForm mainForm = StartMainForm();
+            ClickMenu(mainForm, "RegisterDatabase");
+            RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
+            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
+            Field<TextBox>(form, "txtServerName").Text = Server;
+            Field<TextBox>(form, "txtUsername").Text = User;
+            Field<TextBox>(form, "txtPassword").Text = "wrong";
+            Field<Button>(form, "btnRefreshDatabases").PerformClick();
+            Assert.Contains("denied", AnswerMessageBox("OK"));
+
+            // Ok before a successful Refresh does nothing
+            Field<Button>(form, "btnOk").PerformClick();
+            Assert.True(IsOpen<RegisterDatabaseForm>());
+            Assert.Empty(ChildTexts(mainForm.trvObjects.Nodes[0]));
+        }
+    }
+}
