@@ -371,6 +371,10 @@ namespace Gizmox.WebGUI.Forms
 
             public void Remove(TabPage page)
             {
+                // Mono's WinForms moves the focus on to the tab control, which fails when the
+                // selected index still names the last page
+                if (Pages.Count == 1)
+                    _owner.SelectedIndex = -1;
                 Pages.Remove(page);
             }
 

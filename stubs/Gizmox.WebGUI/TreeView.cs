@@ -61,7 +61,11 @@ namespace Gizmox.WebGUI.Forms
             {
                 _hasNodes = value;
                 if (value && Nodes.Count == 0)
+                {
                     Nodes.Add(new Placeholder());
+                    // a node whose nodes were cleared may still count as expanded
+                    Collapse();
+                }
             }
         }
 

@@ -176,6 +176,20 @@ namespace VisualDB.Tests
             return null;
         }
 
+        /// <summary>Clicks the button with the given tag on a tool bar.</summary>
+        protected static void ClickToolBarButton(ToolBar toolBar, string tag)
+        {
+            SWF.ToolBarButton button = toolBar.Buttons.Cast<SWF.ToolBarButton>().Single(b => tag.Equals(b.Tag));
+            typeof(SWF.ToolBar).GetMethod("OnButtonClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(toolBar, new object[] { new SWF.ToolBarButtonClickEventArgs(button) });
+        }
+
+        /// <summary>The control of the given type on the selected tab.</summary>
+        protected static T SelectedTab<T>(MainForm mainForm) where T : SWF.Control
+        {
+            return mainForm.tabControl.SelectedTab.Controls.OfType<T>().Single();
+        }
+
         /// <summary>Selects the node at the path of texts below the root, and returns it.</summary>
         protected static TreeNode Select(MainForm mainForm, params string[] path)
         {
