@@ -194,15 +194,14 @@ namespace VisualDB.DAL
                         else
                             keySb.Append(",");
 
-                        // Each key column adds its own "PRIMARY KEY (x)" clause, so two key
-                        // columns give two clauses rather than one composite key.
-                        keySb.AppendFormat("PRIMARY KEY ({0})", column.Name);
+                        // Key columns are joined into one composite "PRIMARY KEY (a,b)" clause.
+                        keySb.Append(column.Name);
                     }
                 }
                 if (keySb.Length > 0)
                 {
                     sb.Append(",");
-                    sb.Append(keySb.ToString());
+                    sb.AppendFormat("PRIMARY KEY ({0})", keySb.ToString());
                 }
                 sb.Append(")");
             }

@@ -18,6 +18,13 @@ namespace Gizmox.WebGUI.Forms
 
     public class DataGridViewTextBoxColumn : SWF.DataGridViewTextBoxColumn, DataGridViewColumn
     {
+        /// <summary>The longest text a cell takes; -1 for no limit.</summary>
+        public new int MaxInputLength
+        {
+            get { return base.MaxInputLength; }
+            set { base.MaxInputLength = value < 0 ? int.MaxValue : value; }
+        }
+
         public new DataGridViewAutoSizeColumnMode AutoSizeMode
         {
             get { return (DataGridViewAutoSizeColumnMode)base.AutoSizeMode; }
@@ -67,6 +74,13 @@ namespace Gizmox.WebGUI.Forms
     public class DataGridViewComboBoxColumn : SWF.DataGridViewComboBoxColumn, DataGridViewColumn
     {
         public new bool AutoComplete { get; set; }
+
+        /// <summary>The width of the drop-down list; -1 for the column's width.</summary>
+        public new int DropDownWidth
+        {
+            get { return base.DropDownWidth; }
+            set { base.DropDownWidth = value < 1 ? 1 : value; }
+        }
 
         public new DataGridViewAutoSizeColumnMode AutoSizeMode
         {
