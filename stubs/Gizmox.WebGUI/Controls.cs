@@ -47,6 +47,13 @@ namespace Gizmox.WebGUI.Forms
             set { base.FormBorderStyle = (SWF.FormBorderStyle)value; }
         }
 
+        /// <summary>The size of the form's content, as in Visual WebGUI.</summary>
+        public new System.Drawing.Size Size
+        {
+            get { return ClientSize; }
+            set { ClientSize = value; }
+        }
+
         public new DialogResult ShowDialog()
         {
             return ShowDialog(null);

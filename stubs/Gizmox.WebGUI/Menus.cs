@@ -124,8 +124,14 @@ namespace Gizmox.WebGUI.Forms
         }
     }
 
+    /// <summary>A tool bar; its buttons show their text beside the image.</summary>
     public class ToolBar : SWF.ToolBar
     {
+        public ToolBar()
+        {
+            TextAlign = SWF.ToolBarTextAlign.Right;
+        }
+
         public Component[] DragTargets { get; set; }
 
         public bool DragHandle { get; set; }

@@ -105,6 +105,7 @@ namespace VisualDB.Tests
                 "CREATE VIEW order_names AS SELECT name FROM orders",
                 "CREATE PROCEDURE count_orders() BEGIN SELECT COUNT(*) FROM orders; END");
             string error = runner.Run(GetType().AssemblyQualifiedName, test);
+            Directory.Delete(_site, true);
             if (error != null)
                 throw new Xunit.Sdk.XunitException(error);
             return true;
