@@ -13,19 +13,26 @@ namespace VisualDB.Tests
             get { return new string[0]; }
         }
 
+        /// <summary>Opens Register Database, fills in a MySQL login and clicks Refresh.</summary>
+        private static RegisterDatabaseForm RefreshDatabases(MainForm mainForm, string password)
+        {
+            ClickMenu(mainForm, "RegisterDatabase");
+            RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
+            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
+            Field<TextBox>(form, "txtServerName").Text = Server;
+            Field<TextBox>(form, "txtUsername").Text = User;
+            Field<TextBox>(form, "txtPassword").Text = password;
+            Field<Button>(form, "btnRefreshDatabases").PerformClick();
+            return form;
+        }
+
         [Fact]
         public void RegisterDatabaseSavesItAndAddsItsNode()
         {
             if (InSite())
                 return;
             MainForm mainForm = StartMainForm();
-            ClickMenu(mainForm, "RegisterDatabase");
-            RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
-            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
-            Field<TextBox>(form, "txtServerName").Text = Server;
-            Field<TextBox>(form, "txtUsername").Text = User;
-            Field<TextBox>(form, "txtPassword").Text = Password;
-            Field<Button>(form, "btnRefreshDatabases").PerformClick();
+            RegisterDatabaseForm form = RefreshDatabases(mainForm, Password);
             ComboBox databases = Field<ComboBox>(form, "cboDatabase");
             databases.SelectedIndex = databases.FindStringExact(Database);
             Field<Button>(form, "btnOk").PerformClick();
@@ -41,13 +48,7 @@ namespace VisualDB.Tests
             if (InSite())
                 return;
             MainForm mainForm = StartMainForm();
-            ClickMenu(mainForm, "RegisterDatabase");
-            RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
-            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
-            Field<TextBox>(form, "txtServerName").Text = Server;
-            Field<TextBox>(form, "txtUsername").Text = User;
-            Field<TextBox>(form, "txtPassword").Text = "wrong";
-            Field<Button>(form, "btnRefreshDatabases").PerformClick();
+            RegisterDatabaseForm form = RefreshDatabases(mainForm, "wrong");
             Assert.Contains("denied", AnswerMessageBox("OK"));
 
             // Ok before a successful Refresh does nothing
