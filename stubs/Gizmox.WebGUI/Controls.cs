@@ -81,6 +81,15 @@ namespace Gizmox.WebGUI.Forms
         {
             get { return FindForm() as Form; }
         }
+
+        /// <summary>As in Visual WebGUI, a control that fills the user control takes the space
+        /// that the docked controls leave, whatever the order they were added in.</summary>
+        protected override void OnControlAdded(SWF.ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            if (e.Control.Dock == SWF.DockStyle.Fill)
+                e.Control.BringToFront();
+        }
     }
 
     public class Label : SWF.Label
