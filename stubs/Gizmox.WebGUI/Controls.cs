@@ -3,8 +3,6 @@
 // calls; Visual WebGUI-only members that have no WinForms effect (DragTargets, CustomStyle) are
 // kept as plain values.
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using SWF = System.Windows.Forms;
 using Gizmox.WebGUI.Common.Resources;
 
@@ -348,13 +346,13 @@ namespace Gizmox.WebGUI.Forms
         }
 
         /// <summary>Raises CloseClick, as the close button of a tab does.</summary>
-        public void PerformCloseClick()
+        private void PerformCloseClick()
         {
             if (CloseClick != null)
                 CloseClick(this, EventArgs.Empty);
         }
 
-        public new class TabPageCollection : IEnumerable
+        public new class TabPageCollection
         {
             private readonly TabControl _owner;
 
@@ -373,11 +371,6 @@ namespace Gizmox.WebGUI.Forms
                 get { return Pages.Count; }
             }
 
-            public TabPage this[int index]
-            {
-                get { return (TabPage)Pages[index]; }
-            }
-
             /// <summary>Adds the page and returns its index.</summary>
             public int Add(TabPage page)
             {
@@ -392,11 +385,6 @@ namespace Gizmox.WebGUI.Forms
                 if (Pages.Count == 1)
                     _owner.SelectedIndex = -1;
                 Pages.Remove(page);
-            }
-
-            public IEnumerator GetEnumerator()
-            {
-                return Pages.GetEnumerator();
             }
         }
     }
