@@ -333,7 +333,8 @@ namespace VisualDB.DAL
                         continue;
                     SqlCommand command = new SqlCommand(q, _cnn, _transaction);
                     SqlDataAdapter adapter = new SqlDataAdapter(command);
-                    adapter.Fill(ds);
+                    // a table of its own for each statement's results
+                    adapter.Fill(ds, "Table" + ds.Tables.Count);
                 }
                 CommitTransaction();
             }

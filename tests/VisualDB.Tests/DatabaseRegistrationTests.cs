@@ -13,12 +13,15 @@ namespace VisualDB.Tests
             get { return new string[0]; }
         }
 
-        /// <summary>Opens Register Database, fills in a MySQL login and clicks Refresh.</summary>
-        private static RegisterDatabaseForm RefreshDatabases(MainForm mainForm, string password)
+        /// <summary>Opens Register Database, fills in a MySQL login (or a SQL Server one, with
+        /// SQL Server authentication) and clicks Refresh.</summary>
+        private static RegisterDatabaseForm RefreshDatabases(MainForm mainForm, string password, bool sqlServer = false)
         {
             ClickMenu(mainForm, "RegisterDatabase");
             RegisterDatabaseForm form = OpenForm<RegisterDatabaseForm>();
-            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = 1;
+            Field<ComboBox>(form, "cboDatabaseType").SelectedIndex = sqlServer ? 0 : 1;
+            if (sqlServer)
+                Field<RadioButton>(form, "rdbSQLServerAuthentication").Checked = true;
             Field<TextBox>(form, "txtServerName").Text = Server;
             Field<TextBox>(form, "txtUsername").Text = User;
             Field<TextBox>(form, "txtPassword").Text = password;
@@ -55,6 +58,22 @@ namespace VisualDB.Tests
             Field<Button>(form, "btnOk").PerformClick();
             Assert.True(IsOpen<RegisterDatabaseForm>());
             Assert.Empty(ChildTexts(mainForm.trvObjects.Nodes[0]));
+        }
+
+        [Fact]
+        public void RegisterSqlServerDatabaseThroughTheStandIn()
+        {
+            if (InSite())
+                return;
+            MainForm mainForm = StartMainForm();
+            RegisterDatabaseForm form = RefreshDatabases(mainForm, Password, true);
+            ComboBox databases = Field<ComboBox>(form, "cboDatabase");
+            databases.SelectedIndex = databases.FindStringExact(Database);
+            Field<Button>(form, "btnOk").PerformClick();
+
+            Assert.False(IsOpen<RegisterDatabaseForm>());
+            Assert.Contains("providerName=\"System.Data.SqlClient\"", File.ReadAllText(WebConfigPath));
+            Assert.Equal(new[] { DatabaseNodeText }, ChildTexts(mainForm.trvObjects.Nodes[0]));
         }
     }
 }

@@ -83,6 +83,13 @@ namespace VisualDB.Tests
             get { return new[] { Database }; }
         }
 
+        /// <summary>The provider of the registered databases: SQL Server ones are reached
+        /// through the SQL Server stand-in.</summary>
+        protected virtual bool SqlServer
+        {
+            get { return false; }
+        }
+
         /// <summary>
         /// Outside the site: runs the calling test in it and returns true. Inside: returns false,
         /// and the test goes on.
@@ -97,7 +104,7 @@ namespace VisualDB.Tests
             Directory.CreateDirectory(bin);
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
-            WriteWebConfig(Registered);
+            WriteWebConfig(SqlServer, Registered);
             SiteRunner runner = (SiteRunner)ApplicationHost.CreateApplicationHost(typeof(SiteRunner), "/", _site);
             Sql("DROP DATABASE IF EXISTS " + Database, "CREATE DATABASE " + Database,
                 "CREATE TABLE orders (id int NOT NULL, name varchar(50), PRIMARY KEY (id))",
@@ -111,10 +118,11 @@ namespace VisualDB.Tests
             return true;
         }
 
-        private static void WriteWebConfig(params string[] databases)
+        private static void WriteWebConfig(bool sqlServer, string[] databases)
         {
-            string entries = string.Concat(databases.Select(d => string.Format(
-                "<add name=\"{0} on {1}\" connectionString=\"server={1};database={0};user id={2};password={3}\" providerName=\"MySql.Data.MySqlClient\" />",
+            string entries = string.Concat(databases.Select(d => string.Format(sqlServer
+                ? "<add name=\"{0} on {1}\" connectionString=\"Data Source={1};Initial Catalog={0};User ID={2};Password={3}\" providerName=\"System.Data.SqlClient\" />"
+                : "<add name=\"{0} on {1}\" connectionString=\"server={1};database={0};user id={2};password={3}\" providerName=\"MySql.Data.MySqlClient\" />",
                 d, Server, User, Password)));
             File.WriteAllText(WebConfigPath, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<configuration>\n  <connectionStrings>\n    <clear />" + entries + "\n  </connectionStrings>\n</configuration>\n");
         }
