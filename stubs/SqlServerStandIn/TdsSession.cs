@@ -16,7 +16,7 @@ namespace SqlServerStandIn
         private const int PacketSize = 4096;
         private const ushort DoneFinal = 0x00, DoneMore = 0x01, DoneError = 0x02, DoneCount = 0x10, DoneAttention = 0x20;
         private const byte Done = 0xFD, DoneProc = 0xFE, DoneInProc = 0xFF;
-        private const byte IntN = 0x26, FloatN = 0x6D, NVarChar = 0xE7;
+        private const byte NVarChar = 0xE7;
         private static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };
 
         private readonly TcpClient _client;
@@ -230,15 +230,6 @@ namespace SqlServerStandIn
                     if (data == null)
                         return DBNull.Value;
                     return type == NVarChar || type == 0xEF ? Encoding.Unicode.GetString(data) : Encoding.UTF8.GetString(data);
-                case IntN:
-                case 0x68: // BITN
-                    position++; // the type's size
-                    int size = message[position++];
-                    long value = size == 0 ? 0 : size == 1 ? message[position] : size == 2 ? BitConverter.ToInt16(message, position) : size == 4 ? BitConverter.ToInt32(message, position) : BitConverter.ToInt64(message, position);
-                    position += size;
-                    if (size == 0)
-                        return DBNull.Value;
-                    return type == IntN ? (object)value : value != 0;
                 default:
                     throw new NotSupportedException("parameter type 0x" + type.ToString("X2"));
             }
