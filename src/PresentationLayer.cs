@@ -213,7 +213,8 @@ namespace VisualDB
             TreeNode databaseNode = GetDatabaseNode(_mainForm.trvObjects.SelectedNode);
             if (databaseNode == null)
                 return;
-            ConnectDatabase(databaseNode, false);
+            if (!((IDatabaseDAL)databaseNode.Tag).IsOpened)
+                ConnectDatabase(databaseNode, false);
             AddQueryTab((IDatabaseDAL)databaseNode.Tag, "");
         }
 

@@ -135,7 +135,7 @@ namespace VisualDB.DAL
 
         public string SaveTable(bool newTable, TableEntity table, List<ColumnEntity> originalColumns, List<ColumnEntity> newColumns)
         {
-            return GenerateScriptSaveTable(DatabaseType.GetDatabaseType("SQLServer"), newTable, table, originalColumns, newColumns, "ADD", "ALTER COLUMN", "DROP");
+            return GenerateScriptSaveTable(DatabaseType.GetDatabaseType("SQLServer"), newTable, table, originalColumns, newColumns, "ADD", "ALTER COLUMN", "DROP COLUMN");
         }
 
 

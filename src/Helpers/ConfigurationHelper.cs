@@ -133,8 +133,9 @@ namespace VisualDB.Helpers
 			// add the connection string
 			webConfiguration.ConnectionStrings.ConnectionStrings.Add(connectionStringSettings);
 
-			// save configuration
-			webConfiguration.Save();
+			// save the web.configuration file in full: under Mono, a save of the modified parts
+			// alone writes an empty file when the entry was there already
+			webConfiguration.Save(ConfigurationSaveMode.Full);
 		}
 
 		/// <summary>

@@ -381,9 +381,11 @@ namespace Gizmox.WebGUI.Forms
             public void Remove(TabPage page)
             {
                 // Mono's WinForms moves the focus on to the tab control, which fails when the
-                // selected index still names the last page
-                if (Pages.Count == 1)
-                    _owner.SelectedIndex = -1;
+                // selected index still names the removed page; so a selected page hands the
+                // selection on to its neighbour first (to none when it is the only page)
+                int index = Pages.IndexOf(page);
+                if (index == _owner.SelectedIndex)
+                    _owner.SelectedIndex = Pages.Count == 1 ? -1 : index == Pages.Count - 1 ? index - 1 : index + 1;
                 Pages.Remove(page);
             }
         }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using SWF = System.Windows.Forms;
 
 namespace Gizmox.WebGUI.Forms
@@ -179,6 +180,34 @@ namespace Gizmox.WebGUI.Forms
         {
             get { return (DataGridViewAutoSizeColumnsMode)base.AutoSizeColumnsMode; }
             set { base.AutoSizeColumnsMode = (SWF.DataGridViewAutoSizeColumnsMode)value; }
+        }
+
+        /// <summary>
+        /// The grid's data. A DataTable given to a grid that shows only its own columns
+        /// (AutoGenerateColumns false) fills the grid's own rows, each cell from the column named
+        /// by its DataPropertyName, so that rows typed into the new row are kept and a removed
+        /// row is the one the user selected.
+        /// </summary>
+        public new object DataSource
+        {
+            get { return base.DataSource; }
+            set
+            {
+                DataTable table = value as DataTable;
+                if (table == null || AutoGenerateColumns)
+                {
+                    base.DataSource = value;
+                    return;
+                }
+                base.Rows.Clear();
+                foreach (DataRow dataRow in table.Rows)
+                {
+                    SWF.DataGridViewRow row = base.Rows[base.Rows.Add()];
+                    foreach (SWF.DataGridViewColumn column in base.Columns)
+                        if (table.Columns.Contains(column.DataPropertyName))
+                            row.Cells[column.Index].Value = dataRow.IsNull(column.DataPropertyName) ? null : dataRow[column.DataPropertyName];
+                }
+            }
         }
 
         public new IEnumerable<DataGridViewCell> SelectedCells

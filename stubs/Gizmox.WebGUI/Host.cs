@@ -41,6 +41,9 @@ namespace Gizmox.WebGUI
                 try
                 {
                     HttpContext.Current = new HttpContext(new SimpleWorkerRequest("", "", new StringWriter()));
+                    // as in Visual WebGUI, an error in an event handler is reported and the
+                    // application goes on
+                    SWF.Application.ThreadException += (s, e) => Forms.MessageBox.Show(e.Exception.Message, "Error", Forms.MessageBoxButtons.OK, Forms.MessageBoxIcon.Error);
                     SWF.Application.Run((SWF.Form)Activator.CreateInstance(Type.GetType(formType, true)));
                 }
                 catch (Exception ex)

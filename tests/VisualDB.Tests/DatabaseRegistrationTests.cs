@@ -43,6 +43,13 @@ namespace VisualDB.Tests
             Assert.False(IsOpen<RegisterDatabaseForm>());
             Assert.Contains("name=\"" + DatabaseNodeText + "\"", File.ReadAllText(WebConfigPath));
             Assert.Equal(new[] { DatabaseNodeText }, ChildTexts(mainForm.trvObjects.Nodes[0]));
+
+            // registering it again keeps the entry
+            form = RefreshDatabases(mainForm, Password);
+            databases = Field<ComboBox>(form, "cboDatabase");
+            databases.SelectedIndex = databases.FindStringExact(Database);
+            Field<Button>(form, "btnOk").PerformClick();
+            Assert.Contains("name=\"" + DatabaseNodeText + "\"", File.ReadAllText(WebConfigPath));
         }
 
         [Fact]

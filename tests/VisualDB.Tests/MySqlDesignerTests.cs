@@ -66,23 +66,18 @@ namespace VisualDB.Tests
             SWF.DataGridView grid = Field<DataGridView>(designer, "grdColumns");
             grid.Rows[1].Cells["ColumnName"].Value = "title";
             grid.Rows[1].Cells["ColumnType"].Value = "varchar(60)";
-            ((DataTable)grid.DataSource).Rows.Add(null, "qty", "int", true, false);
+            TypeIntoNewRow(grid, "qty", "int");
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
             string script = ExecutePreview();
             Assert.Contains("CHANGE COLUMN name title varchar(60)", script);
             Assert.Contains("ADD COLUMN qty int", script);
             Assert.Equal("id int(11) key,title varchar(60),qty int(11)", Columns("orders"));
 
-            Select(mainForm, DatabaseNodeText, "Tables", "orders");
-            ClickMenu(mainForm, "EditTable");
-            designer = SelectedTab<AddEditTableUC>(mainForm);
-            grid = Field<DataGridView>(designer, "grdColumns");
-            grid.ClearSelection();
-            grid.Rows[2].Selected = true;
-            ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "DeleteColumn");
-            ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
-            Assert.Contains("DROP COLUMN qty", ExecutePreview());
-            Assert.Equal("id int(11) key,title varchar(60)", Columns("orders"));
+            DeleteColumnAndSave(mainForm, "orders", 1);
+            script = ExecutePreview();
+            Assert.Contains("DROP COLUMN title", script);
+            Assert.DoesNotContain("qty", script);
+            Assert.Equal("id int(11) key,qty int(11)", Columns("orders"));
         }
 
         [Fact]

@@ -78,6 +78,20 @@ namespace VisualDB.Tests
             Assert.Single(results.Controls.OfType<SWF.DataGridView>());
             Assert.Equal(0, Field<TabControl>(queryUC, "tabControlResults").SelectedIndex);
 
+            // a second query tab leaves the open folders of the connected database as they are
+            TreeNode tables = Select(mainForm, DatabaseNodeText, "Tables");
+            tables.Expand();
+            Select(mainForm, DatabaseNodeText);
+            ClickMenu(mainForm, "NewQuery");
+            Assert.True(tables.TreeView != null && tables.IsExpanded, "the Tables folder was closed");
+
+            // closing the selected second tab, with the focus in its query text, shows the first
+            SWF.TabPage first = ((SWF.TabControl)mainForm.tabControl).TabPages[0];
+            Field<TextBox>(SelectedTab<QueryUC>(mainForm), "txtQuery").Focus();
+            mainForm.tabControl.ContextMenu.MenuItems[0].PerformClick();
+            Assert.Equal(1, mainForm.tabControl.TabPages.Count);
+            Assert.Same(first, mainForm.tabControl.SelectedTab);
+            Assert.True(first.Visible);
             mainForm.tabControl.ContextMenu.MenuItems[0].PerformClick();
             Assert.Equal(0, mainForm.tabControl.TabPages.Count);
         }

@@ -245,6 +245,35 @@ namespace VisualDB.Tests
             return text;
         }
 
+        /// <summary>Types the texts into the cells of the grid's new row, one after the other,
+        /// as a user does: click into the cell, type, and go on to the next cell.</summary>
+        protected static void TypeIntoNewRow(SWF.DataGridView grid, params string[] texts)
+        {
+            int row = grid.NewRowIndex;
+            SWF.DataGridViewColumn[] columns = grid.Columns.Cast<SWF.DataGridViewColumn>().Where(c => c.Visible).ToArray();
+            for (int i = 0; i < texts.Length; i++)
+            {
+                grid.CurrentCell = grid.Rows[row].Cells[columns[i].Index];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = texts[i];
+                grid.NotifyCurrentCellDirty(true);
+            }
+            grid.CurrentCell = grid.Rows[row].Cells[columns[texts.Length].Index];
+        }
+
+        /// <summary>Opens Edit Table on the table, selects the row of the column, clicks Delete
+        /// Column and then Save Table.</summary>
+        protected static void DeleteColumnAndSave(MainForm mainForm, string table, int row)
+        {
+            Select(mainForm, DatabaseNodeText, "Tables", table);
+            ClickMenu(mainForm, "EditTable");
+            AddEditTableUC designer = SelectedTab<AddEditTableUC>(mainForm);
+            SWF.DataGridView grid = Field<DataGridView>(designer, "grdColumns");
+            grid.CurrentCell = grid.Rows[row].Cells["ColumnName"];
+            ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "DeleteColumn");
+            ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
+        }
+
         /// <summary>A private field of a form or control, as the user sees it.</summary>
         protected static T Field<T>(object owner, string name)
         {

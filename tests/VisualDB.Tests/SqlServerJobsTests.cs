@@ -114,9 +114,15 @@ namespace VisualDB.Tests
             grid = Field<DataGridView>(designer, "grdColumns");
             grid.Rows[1].Cells["ColumnName"].Value = "title";
             grid.Rows[1].Cells["ColumnType"].Value = "varchar(60)";
+            TypeIntoNewRow(grid, "qty", "int");
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
             Assert.Contains("sp_rename N'orders.name', N'title', 'COLUMN'", ExecutePreview());
-            Assert.Equal("id int(11),title varchar(60)", Columns("orders"));
+            Assert.Equal("id int(11),title varchar(60),qty int(11)", Columns("orders"));
+
+            // the selected middle column is the one dropped
+            DeleteColumnAndSave(mainForm, "orders", 1);
+            Assert.Equal("ALTER TABLE orders DROP COLUMN title;", ExecutePreview().Trim());
+            Assert.Equal("id int(11),qty int(11)", Columns("orders"));
         }
 
         [Fact]
