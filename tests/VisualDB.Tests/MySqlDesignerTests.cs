@@ -15,23 +15,6 @@ namespace VisualDB.Tests
             return (string)Scalar("SELECT GROUP_CONCAT(CONCAT(COLUMN_NAME, ' ', COLUMN_TYPE, IF(COLUMN_KEY='PRI', ' key', '')) ORDER BY ORDINAL_POSITION) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA='" + Database + "' AND TABLE_NAME='" + table + "'");
         }
 
-        /// <summary>Clicks Execute in the preview that shows, and returns the script it ran.</summary>
-        private static string ExecutePreview()
-        {
-            PreviewQueryForm preview = OpenForm<PreviewQueryForm>();
-            string script = preview.Query;
-            Field<Button>(preview, "btnExecute").PerformClick();
-            Assert.False(IsOpen<PreviewQueryForm>(), Field<TextBox>(preview, "txtErrors").Text);
-            return script;
-        }
-
-        private static void Rename(string newName)
-        {
-            RenameForm renameForm = OpenForm<RenameForm>();
-            Field<TextBox>(renameForm, "txtName").Text = newName;
-            Field<Button>(renameForm, "btnOk").PerformClick();
-        }
-
         [Fact]
         public void AddTableWithCompositePrimaryKey()
         {

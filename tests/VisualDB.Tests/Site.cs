@@ -261,6 +261,24 @@ namespace VisualDB.Tests
             grid.CurrentCell = grid.Rows[row].Cells[columns[texts.Length].Index];
         }
 
+        /// <summary>Clicks Execute in the preview that shows, and returns the script it ran.</summary>
+        protected static string ExecutePreview()
+        {
+            PreviewQueryForm preview = OpenForm<PreviewQueryForm>();
+            string script = preview.Query;
+            Field<Button>(preview, "btnExecute").PerformClick();
+            Assert.False(IsOpen<PreviewQueryForm>(), Field<TextBox>(preview, "txtErrors").Text);
+            return script;
+        }
+
+        /// <summary>Types the new name into the name dialog that shows and clicks Ok.</summary>
+        protected static void Rename(string newName)
+        {
+            RenameForm renameForm = OpenForm<RenameForm>();
+            Field<TextBox>(renameForm, "txtName").Text = newName;
+            Field<Button>(renameForm, "btnOk").PerformClick();
+        }
+
         /// <summary>Opens Edit Table on the table, selects the row of the column, clicks Delete
         /// Column and then Save Table.</summary>
         protected static void DeleteColumnAndSave(MainForm mainForm, string table, int row)

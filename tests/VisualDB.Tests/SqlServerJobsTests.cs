@@ -19,22 +19,6 @@ namespace VisualDB.Tests
             return (string)Scalar("SELECT GROUP_CONCAT(CONCAT(COLUMN_NAME, ' ', COLUMN_TYPE) ORDER BY ORDINAL_POSITION) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA='" + Database + "' AND TABLE_NAME='" + table + "'");
         }
 
-        private static string ExecutePreview()
-        {
-            PreviewQueryForm preview = OpenForm<PreviewQueryForm>();
-            string script = preview.Query;
-            Field<Button>(preview, "btnExecute").PerformClick();
-            Assert.False(IsOpen<PreviewQueryForm>(), Field<TextBox>(preview, "txtErrors").Text);
-            return script;
-        }
-
-        private static void Rename(string newName)
-        {
-            RenameForm renameForm = OpenForm<RenameForm>();
-            Field<TextBox>(renameForm, "txtName").Text = newName;
-            Field<Button>(renameForm, "btnOk").PerformClick();
-        }
-
         /// <summary>Opens the script of the menu item in a query tab, optionally adds to it, runs
         /// it and returns the script.</summary>
         private static string RunScript(MainForm mainForm, string tag, string addition = "")
