@@ -97,7 +97,17 @@ namespace VisualDB
             bool isAdd = this._addEditMode == AddEditMode.Add;
             List<ColumnEntity> currentColumns = this.GetCurrentColumns();
             string sql = this._databaseDAL.SaveTable(isAdd, this._table, this._originalColumns, currentColumns);
-            PresentationLayer.Instance.ExecuteQuery(this._databaseDAL, sql);
+            PresentationLayer.Instance.ExecuteQuery(this._databaseDAL, sql).Closed += new EventHandler(this.preview_Closed);
+        }
+
+        private void preview_Closed(object sender, EventArgs e)
+        {
+            // Once the script has run, the table is edited as it now stands, so a second save
+            // compares with the saved columns.
+            if (((PreviewQueryForm)sender).DialogResult != DialogResult.OK)
+                return;
+            this._addEditMode = AddEditMode.Edit;
+            this.AddEditTableUC_Load(this, EventArgs.Empty);
         }
 
         private void rename_Closed(object sender, EventArgs e)
@@ -115,11 +125,10 @@ namespace VisualDB
             List<ColumnEntity> columnEntityList = new List<ColumnEntity>();
             foreach (DataGridViewRow row in this.grdColumns.Rows)
             {
-                // Iteration stops at the first row with no column name, so a blank row (such as
-                // the grid's new-row placeholder) ends the list, and any named rows after it are
-                // dropped rather than skipped.
+                // A row with no column name, such as the grid's new-row placeholder, is skipped;
+                // the named rows after it still count.
                 if (row.Cells["ColumnName"].Value == null)
-                    break;
+                    continue;
                 ColumnEntity columnEntity = new ColumnEntity();
                 // Rows loaded from the database keep their Id so the DAL can match them against
                 // the original columns; rows typed in by the user have no Id and get a fresh Guid,

@@ -361,8 +361,8 @@ namespace VisualDB
         {
             MenuItem mnuItem = objArgs.MenuItem;
             // The main menu uses the same Tag strings as the toolbar and the tree context menus,
-            // so all three routes share one dispatcher.
-            HandleMenuClick(mnuItem.Tag.ToString());
+            // so all three routes share one dispatcher. A parent item has no Tag and does nothing.
+            HandleMenuClick(Convert.ToString(mnuItem.Tag));
         }
 
         /// <summary>
@@ -395,7 +395,8 @@ namespace VisualDB
         private void trvObjects_MenuClick(object objSource, MenuItemEventArgs objArgs)
         {
             MenuItem mnuItem = objArgs.MenuItem;
-            HandleMenuClick(mnuItem.Tag.ToString());
+            // a parent item or the blank item has no Tag and does nothing
+            HandleMenuClick(Convert.ToString(mnuItem.Tag));
         }
 
         /// <summary>

@@ -255,13 +255,15 @@ namespace VisualDB
 
         /// <summary>
         /// Shows the script in the preview, where it is run; once it has run, the database's
-        /// loaded folders are listed again.
+        /// loaded folders are listed again. Returns the preview, whose Closed tells the caller
+        /// whether the script ran.
         /// </summary>
-        public void ExecuteQuery(IDatabaseDAL databaseDAL, string query)
+        public PreviewQueryForm ExecuteQuery(IDatabaseDAL databaseDAL, string query)
         {
             PreviewQueryForm previewQueryForm = new PreviewQueryForm(databaseDAL, query);
             previewQueryForm.Closed += new EventHandler(previewQueryForm_Closed);
             previewQueryForm.ShowDialog(_mainForm);
+            return previewQueryForm;
         }
 
         public void RenameTable(IDatabaseDAL databaseDAL, string oldName, string newName)

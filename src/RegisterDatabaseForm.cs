@@ -165,11 +165,10 @@ namespace VisualDB
 
 			string errorMessage;
 			List<DatabaseEntity> databases = _databaseDAL.GetDatabases(out errorMessage);
-			// An empty message means success. On error the database combo box keeps its previous
-			// contents.
-			if (String.IsNullOrEmpty(errorMessage))
-				cboDatabase.DataSource = databases;
-			else
+			// The list always belongs to the DAL just made: on error it is empty, so OK does not
+			// open the new server with a database of the last one. An empty message means success.
+			cboDatabase.DataSource = databases;
+			if (!String.IsNullOrEmpty(errorMessage))
 				MessageBox.Show(errorMessage, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
@@ -199,7 +198,11 @@ namespace VisualDB
 				case "SQLServer":
 					rdbSQLServerAuthentication.Visible = true;
 					rdbWindowsAuthentication.Visible = true;
-					WindowsAuthentication();
+					// the credential boxes follow the authentication that stays checked
+					if (rdbWindowsAuthentication.Checked)
+						WindowsAuthentication();
+					else
+						SQLServerAuthentication();
 					break;
 			}
 		}

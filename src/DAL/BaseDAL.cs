@@ -159,6 +159,14 @@ namespace VisualDB.DAL
             return sb.ToString();
         }
 
+        /// <summary>
+        /// The ALTER TABLE command that drops the table's primary key.
+        /// </summary>
+        protected virtual string DropPrimaryKeyCommand(TableEntity table)
+        {
+            return "DROP PRIMARY KEY";
+        }
+
         private static int CompareColumns(ColumnEntity column1, ColumnEntity column2)
         {
             return column1.Id.CompareTo(column2.Id);
@@ -207,6 +215,14 @@ namespace VisualDB.DAL
             }
             else
             {
+                // The key columns in grid order. When they change, the old primary key is dropped
+                // before the column changes and the new one is added after them.
+                string originalKeys = string.Join(",", originalColumns.Where(c => c.PrimaryKey).Select(c => c.Id));
+                List<ColumnEntity> newKeys = newColumns.Where(c => c.PrimaryKey).ToList();
+                bool keysChanged = originalKeys != string.Join(",", newKeys.Select(c => c.Id));
+                if (keysChanged && originalKeys != "")
+                    sb.AppendFormat("ALTER TABLE {0} {1};\r\n", table.Name, DropPrimaryKeyCommand(table));
+
                 // Both lists are sorted in place by Id so the merge walk below can pair columns;
                 // the caller's lists keep this new order.
                 originalColumns.Sort(new Comparison<ColumnEntity>(CompareColumns));
@@ -281,6 +297,8 @@ namespace VisualDB.DAL
                     }
 
                 }
+                if (keysChanged && newKeys.Count > 0)
+                    sb.AppendFormat("ALTER TABLE {0} ADD PRIMARY KEY ({1});\r\n", table.Name, string.Join(",", newKeys.Select(c => c.Name)));
                 // Drops only the final "\n" of the last "\r\n", leaving a trailing "\r".
                 if (sb.Length > 0)
                     sb.Remove(sb.Length - 1, 1);

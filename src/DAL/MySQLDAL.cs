@@ -50,9 +50,7 @@ namespace VisualDB.DAL
                     while (reader.Read())
                     {
                         DatabaseEntity database = new DatabaseEntity();
-                        // The type is set to SQLServer here even though the list comes from a
-                        // MySQL server.
-                        database.DatabaseType = DatabaseType.GetDatabaseType(DatabaseType.SQLServer);
+                        database.DatabaseType = DatabaseType.GetDatabaseType(DatabaseType.MySQL);
                         database.ServerName = DatabaseEntity.ServerName;
                         database.DatabaseName = reader.GetString(0);
                         database.Username = DatabaseEntity.Username;
@@ -163,7 +161,7 @@ namespace VisualDB.DAL
                 tableName = ((ViewEntity)tableView).Name;
             }
             List<ColumnEntity> columns = new List<ColumnEntity>();
-            MySqlCommand command = new MySqlCommand("SELECT COLUMN_NAME, DATA_TYPE, CHARACTER_MAXIMUM_LENGTH, IS_NULLABLE, COLUMN_KEY FROM INFORMATION_SCHEMA.COLUMNS WHERE (TABLE_SCHEMA=?Schema AND TABLE_NAME = ?TableName) ORDER BY ORDINAL_POSITION", _cnn);
+            MySqlCommand command = new MySqlCommand("SELECT COLUMN_NAME, COLUMN_TYPE, IS_NULLABLE, COLUMN_KEY FROM INFORMATION_SCHEMA.COLUMNS WHERE (TABLE_SCHEMA=?Schema AND TABLE_NAME = ?TableName) ORDER BY ORDINAL_POSITION", _cnn);
             command.Parameters.AddWithValue("?Schema", DatabaseEntity.DatabaseName);
             command.Parameters.AddWithValue("?TableName", tableName);
             MySqlDataReader reader = command.ExecuteReader();
@@ -174,17 +172,12 @@ namespace VisualDB.DAL
                 // GenerateScriptSaveTable only if both lists come from the same read.
                 column.Id = Guid.NewGuid().ToString();
                 column.Name = reader.GetString(0);
-                var dataType = reader.GetString(1);
-                var valueType = reader.GetValue(2);
-                // Length is added only when the schema gives one, e.g. varchar with 50 gives
-                // "varchar(50)", int gives "int".
-                if (valueType != System.DBNull.Value)
-                    column.Type = dataType + "(" + valueType.ToString() + ")";
-                else
-                    column.Type = dataType;
-                string isNull = reader.GetString(3);
+                // the whole type, with its length, precision and scale or values, e.g.
+                // "varchar(50)", "decimal(10,2)", "enum('S','M')"
+                column.Type = reader.GetString(1);
+                string isNull = reader.GetString(2);
                 column.AllowNulls = (isNull == "YES" ? true : false);
-                string isKey = reader.GetString(4);
+                string isKey = reader.GetString(3);
                 column.PrimaryKey = (isKey == "PRI" ? true : false);
   
                 columns.Add(column);
@@ -246,7 +239,7 @@ namespace VisualDB.DAL
         public List<StoredProcedureEntity> GetStoredProcedures()
         {
             List<StoredProcedureEntity> storedProcedures = new List<StoredProcedureEntity>();
-            MySqlCommand command = new MySqlCommand("Select ROUTINE_NAME from INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_SCHEMA=?Schema", _cnn);
+            MySqlCommand command = new MySqlCommand("Select ROUTINE_NAME from INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_SCHEMA=?Schema AND ROUTINE_TYPE='PROCEDURE'", _cnn);
             command.Parameters.AddWithValue("?Schema", DatabaseEntity.DatabaseName);
             MySqlDataReader reader = command.ExecuteReader();
             while (reader.Read())
@@ -262,9 +255,9 @@ namespace VisualDB.DAL
         public string RenameStoredProcedure(string oldName, string newName)
         {
             string storedProcedureDefinition = GetStoredProcedureDefinition(oldName);
-            // The recreated procedure takes no parameters and its new name is not quoted, unlike
-            // the other generated names.
-            return string.Format("DROP PROCEDURE IF EXISTS `{0}`;\r\nCREATE PROCEDURE {1}() {2}", oldName, newName, storedProcedureDefinition);
+            // The recreated procedure keeps its parameters; its new name is not quoted, unlike the
+            // other generated names.
+            return string.Format("DROP PROCEDURE IF EXISTS `{0}`;\r\nCREATE PROCEDURE {1}({3}) {2}", oldName, newName, storedProcedureDefinition, GetStoredProcedureParameters(oldName));
         }
 
         public string DeleteStoredProcedure(StoredProcedureEntity storedProcedure)
@@ -278,6 +271,18 @@ namespace VisualDB.DAL
             command.Parameters.AddWithValue("?Schema", DatabaseEntity.DatabaseName);
             command.Parameters.AddWithValue("?StoredProcedureName", storedProcedureName);
             return command.ExecuteScalar().ToString();
+        }
+
+        /// <summary>
+        /// The parameter list of a stored procedure, e.g. "IN `size` varchar(1), OUT `total` int";
+        /// empty when it has none.
+        /// </summary>
+        private string GetStoredProcedureParameters(string storedProcedureName)
+        {
+            MySqlCommand command = new MySqlCommand("Select GROUP_CONCAT(CONCAT(PARAMETER_MODE, ' `', PARAMETER_NAME, '` ', DTD_IDENTIFIER) ORDER BY ORDINAL_POSITION SEPARATOR ', ') from INFORMATION_SCHEMA.PARAMETERS where (SPECIFIC_SCHEMA=?Schema AND SPECIFIC_NAME=?StoredProcedureName AND ROUTINE_TYPE='PROCEDURE')", _cnn);
+            command.Parameters.AddWithValue("?Schema", DatabaseEntity.DatabaseName);
+            command.Parameters.AddWithValue("?StoredProcedureName", storedProcedureName);
+            return Convert.ToString(command.ExecuteScalar());
         }
 
         /// <summary>
@@ -301,8 +306,11 @@ namespace VisualDB.DAL
             {
                 errors = ex.Message;
                 dsResult = null;
-                // If BeginTransaction itself threw, _transaction may be null or the previous one.
-                RollbackTransaction();
+                // If BeginTransaction itself threw, _transaction may be null or the previous one,
+                // and after a failed Commit it may have ended: a failed rollback must not hide the
+                // error above.
+                try { RollbackTransaction(); }
+                catch (Exception) { }
             }
             return dsResult;
         }
@@ -323,7 +331,9 @@ namespace VisualDB.DAL
             catch (Exception ex)
             {
                 errors = ex.Message;
-                RollbackTransaction();
+                // as in ExecuteQuery, a failed rollback must not hide the error above
+                try { RollbackTransaction(); }
+                catch (Exception) { }
             }
             return res;
         }
@@ -360,7 +370,7 @@ namespace VisualDB.DAL
             else
             {
                 string storedProcedureDefinition = GetStoredProcedureDefinition(storedProcedure.Name);
-                return string.Format("DROP PROCEDURE IF EXISTS `{0}`;\r\nCREATE PROCEDURE `{0}`() {1}", storedProcedure.Name, storedProcedureDefinition);
+                return string.Format("DROP PROCEDURE IF EXISTS `{0}`;\r\nCREATE PROCEDURE `{0}`({2}) {1}", storedProcedure.Name, storedProcedureDefinition, GetStoredProcedureParameters(storedProcedure.Name));
             }
         }
              

@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using VisualDB.Entities;
 
 namespace VisualDB.DAL
@@ -161,7 +162,7 @@ namespace VisualDB.DAL
                 name = ((ViewEntity)tableView).Name;
             }
             List<ColumnEntity> columns = new List<ColumnEntity>();
-            SqlCommand command = new SqlCommand(String.Format("SELECT C.COLUMN_NAME, C.DATA_TYPE, C.CHARACTER_MAXIMUM_LENGTH, C.IS_NULLABLE,  CPK.CONSTRAINT_TYPE " +
+            SqlCommand command = new SqlCommand(String.Format("SELECT C.COLUMN_NAME, C.DATA_TYPE, C.CHARACTER_MAXIMUM_LENGTH, C.IS_NULLABLE,  CPK.CONSTRAINT_TYPE, C.NUMERIC_PRECISION, C.NUMERIC_SCALE " +
                     "FROM INFORMATION_SCHEMA.COLUMNS C " +
                     "LEFT JOIN (SELECT K.TABLE_NAME, K.COLUMN_NAME, TC.CONSTRAINT_TYPE FROM " +
                     "INFORMATION_SCHEMA.KEY_COLUMN_USAGE K " +
@@ -182,8 +183,12 @@ namespace VisualDB.DAL
                 column.Name = reader.GetString(0);
                 var colType = reader.GetString(1);
                 var colLength = reader.GetValue(2);
+                // -1 is the length of a max type, e.g. varchar(max)
                 if (colLength != null && colLength != DBNull.Value)
-                    column.Type = colType + "(" + colLength.ToString() + ")";
+                    column.Type = colType + "(" + (Convert.ToInt32(colLength) == -1 ? "max" : colLength.ToString()) + ")";
+                // a decimal keeps its precision and scale, e.g. decimal(10,2)
+                else if (colType == "decimal" || colType == "numeric")
+                    column.Type = colType + "(" + reader.GetValue(5).ToString() + "," + reader.GetValue(6).ToString() + ")";
                 else
                     column.Type = colType;
                 var colIsNullable = reader.GetString(3);
@@ -253,7 +258,7 @@ namespace VisualDB.DAL
         public List<StoredProcedureEntity> GetStoredProcedures()
         {
             List<StoredProcedureEntity> storedProcedures = new List<StoredProcedureEntity>();
-            SqlCommand command = new SqlCommand("Select ROUTINE_NAME from INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_CATALOG=@Schema", _cnn);
+            SqlCommand command = new SqlCommand("Select ROUTINE_NAME from INFORMATION_SCHEMA.ROUTINES WHERE ROUTINE_CATALOG=@Schema AND ROUTINE_TYPE='PROCEDURE'", _cnn);
             command.Parameters.AddWithValue("@Schema", DatabaseEntity.DatabaseName);
             SqlDataReader reader = command.ExecuteReader();
             while (reader.Read())
@@ -269,7 +274,9 @@ namespace VisualDB.DAL
         public string RenameStoredProcedure(string oldName, string newName)
         {
             string storedProcedureDefinition = GetStoredProcedureDefinition(oldName);
-            storedProcedureDefinition = storedProcedureDefinition.Replace(oldName, newName);
+            // only the name in the CREATE PROCEDURE line, its first occurrence, and not where the
+            // body uses the same text
+            storedProcedureDefinition = new Regex(Regex.Escape(oldName)).Replace(storedProcedureDefinition, newName, 1);
             return String.Format("DROP PROCEDURE [{0}];\r\n{1}", oldName, storedProcedureDefinition);
         }
 
@@ -300,7 +307,7 @@ namespace VisualDB.DAL
         private string GetViewDefinition(string viewName)
         {
             SqlCommand command = new SqlCommand(
-                "Select VIEW_DEFINITION from INFORMATION_SCHEMA.VIEWS where (TABLE_CATALOG=@Schema AND TABLE_NAME=@ViewName)",
+                "Select OBJECT_DEFINITION(OBJECT_ID(QUOTENAME(TABLE_SCHEMA) + '.' + QUOTENAME(TABLE_NAME))) from INFORMATION_SCHEMA.VIEWS where (TABLE_CATALOG=@Schema AND TABLE_NAME=@ViewName)",
                 _cnn);
             command.Parameters.AddWithValue("@Schema", DatabaseEntity.DatabaseName);
             command.Parameters.AddWithValue("@ViewName", viewName);
@@ -309,7 +316,7 @@ namespace VisualDB.DAL
 
         private string GetStoredProcedureDefinition(string storedProcedureName)
         {
-            SqlCommand command = new SqlCommand("Select ROUTINE_DEFINITION from INFORMATION_SCHEMA.ROUTINES where (ROUTINE_CATALOG=@Schema AND ROUTINE_NAME=@StoredProcedureName)", _cnn);
+            SqlCommand command = new SqlCommand("Select OBJECT_DEFINITION(OBJECT_ID(QUOTENAME(ROUTINE_SCHEMA) + '.' + QUOTENAME(ROUTINE_NAME))) from INFORMATION_SCHEMA.ROUTINES where (ROUTINE_CATALOG=@Schema AND ROUTINE_NAME=@StoredProcedureName)", _cnn);
             command.Parameters.AddWithValue("@Schema", DatabaseEntity.DatabaseName);
             command.Parameters.AddWithValue("@StoredProcedureName", storedProcedureName);
             return command.ExecuteScalar().ToString();
@@ -322,7 +329,7 @@ namespace VisualDB.DAL
             DataSet ds = null;
             errors = "";
             var queriesStr = query;
-            var queries = queriesStr.Split(';');
+            var queries = SplitStatements(queriesStr);
             try
             {
                 BeginTransaction();
@@ -342,7 +349,10 @@ namespace VisualDB.DAL
             {
                 errors = ex.Message;
                 ds = null;
-                RollbackTransaction();
+                // If BeginTransaction itself threw, there is no transaction, and after a failed
+                // Commit it may have ended: a failed rollback must not hide the error above.
+                try { RollbackTransaction(); }
+                catch (Exception) { }
             }
             return ds;
         }
@@ -352,7 +362,7 @@ namespace VisualDB.DAL
             errors = "";
             int rowsAffected = 0;
             var queriesStr = query;
-            var queries = queriesStr.Split(';');
+            var queries = SplitStatements(queriesStr);
             try
             {
                 BeginTransaction();               
@@ -368,11 +378,58 @@ namespace VisualDB.DAL
             catch (Exception ex)
             {
                 errors = ex.Message;
-                RollbackTransaction();
+                // as in ExecuteQuery, a failed rollback must not hide the error above
+                try { RollbackTransaction(); }
+                catch (Exception) { }
             }
             return rowsAffected;
         }
 
         #endregion
+
+        /// <summary>
+        /// The table's primary key is dropped by the name of its constraint.
+        /// </summary>
+        protected override string DropPrimaryKeyCommand(TableEntity table)
+        {
+            SqlCommand command = new SqlCommand("Select TC.CONSTRAINT_NAME from INFORMATION_SCHEMA.TABLE_CONSTRAINTS TC where (TC.TABLE_CATALOG=@Schema AND TC.TABLE_NAME=@TableName AND TC.CONSTRAINT_TYPE='PRIMARY KEY')", _cnn);
+            command.Parameters.AddWithValue("@Schema", DatabaseEntity.DatabaseName);
+            command.Parameters.AddWithValue("@TableName", table.Name);
+            return String.Format("DROP CONSTRAINT [{0}]", command.ExecuteScalar());
+        }
+
+        /// <summary>
+        /// The statements of a script, split at each ';' outside quotes and brackets; a CREATE or
+        /// ALTER of a procedure, view, function or trigger takes the rest of the script, as SQL
+        /// Server runs it only as a batch of its own, e.g. a body of several statements.
+        /// </summary>
+        private static List<string> SplitStatements(string script)
+        {
+            List<string> statements = new List<string>();
+            int start = 0;
+            char closing = '\0';
+            for (int i = 0; i < script.Length; i++)
+            {
+                char c = script[i];
+                if (closing != '\0')
+                {
+                    if (c == closing)
+                        closing = '\0';
+                }
+                else if (c == '\'' || c == '"')
+                    closing = c;
+                else if (c == '[')
+                    closing = ']';
+                else if (c == ';')
+                {
+                    if (Regex.IsMatch(script.Substring(start, i - start), @"^\s*(CREATE|ALTER)\s+(PROC|PROCEDURE|VIEW|FUNCTION|TRIGGER)\b", RegexOptions.IgnoreCase))
+                        break;
+                    statements.Add(script.Substring(start, i - start));
+                    start = i + 1;
+                }
+            }
+            statements.Add(script.Substring(start));
+            return statements;
+        }
     }
 }

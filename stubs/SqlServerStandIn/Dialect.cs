@@ -37,9 +37,9 @@ namespace SqlServerStandIn
             // SQL Server's INFORMATION_SCHEMA holds only the current database's objects
             sql = Regex.Replace(sql, @"\bINFORMATION_SCHEMA\.TABLE_CONSTRAINTS\b", "(SELECT * FROM INFORMATION_SCHEMA.TABLE_CONSTRAINTS WHERE TABLE_SCHEMA = DATABASE())", Options);
 
-            // SQL Server gives a definition as the whole CREATE statement
-            sql = Regex.Replace(sql, @"\bSelect\s+VIEW_DEFINITION\b", "Select CONCAT('CREATE VIEW `', TABLE_NAME, '` AS ', VIEW_DEFINITION)", Options);
-            sql = Regex.Replace(sql, @"\bSelect\s+ROUTINE_DEFINITION\b", "Select CONCAT('CREATE PROCEDURE `', ROUTINE_NAME, '` AS ', ROUTINE_DEFINITION)", Options);
+            // SQL Server's OBJECT_DEFINITION gives a definition as the whole CREATE statement
+            sql = Regex.Replace(sql, @"\bOBJECT_DEFINITION\(OBJECT_ID\(QUOTENAME\(TABLE_SCHEMA\).*?\)\)\)", "CONCAT('CREATE VIEW `', TABLE_NAME, '` AS ', VIEW_DEFINITION)", Options);
+            sql = Regex.Replace(sql, @"\bOBJECT_DEFINITION\(OBJECT_ID\(QUOTENAME\(ROUTINE_SCHEMA\).*?\)\)\)", "CONCAT('CREATE PROCEDURE `', ROUTINE_NAME, '` AS ', ROUTINE_DEFINITION)", Options);
             return sql;
         }
     }
