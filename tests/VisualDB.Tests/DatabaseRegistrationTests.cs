@@ -58,10 +58,14 @@ namespace VisualDB.Tests
             if (InSite())
                 return;
             MainForm mainForm = StartMainForm();
-            RegisterDatabaseForm form = RefreshDatabases(mainForm, "wrong");
+            RegisterDatabaseForm form = RefreshDatabases(mainForm, Password);
+            ComboBox databases = Field<ComboBox>(form, "cboDatabase");
+            databases.SelectedIndex = databases.FindStringExact(Database);
+            Field<TextBox>(form, "txtPassword").Text = "wrong";
+            Field<Button>(form, "btnRefreshDatabases").PerformClick();
             Assert.Contains("denied", AnswerMessageBox("OK"));
 
-            // Ok before a successful Refresh does nothing
+            // Ok after a failed Refresh does nothing: the last login's database is gone
             Field<Button>(form, "btnOk").PerformClick();
             Assert.True(IsOpen<RegisterDatabaseForm>());
             Assert.Empty(ChildTexts(mainForm.trvObjects.Nodes[0]));
@@ -73,6 +77,15 @@ namespace VisualDB.Tests
             if (InSite())
                 return;
             MainForm mainForm = StartMainForm();
+            // back from MySQL, the checked SQL Server authentication keeps its credential boxes
+            ClickMenu(mainForm, "RegisterDatabase");
+            RegisterDatabaseForm first = OpenForm<RegisterDatabaseForm>();
+            Field<RadioButton>(first, "rdbSQLServerAuthentication").Checked = true;
+            Field<ComboBox>(first, "cboDatabaseType").SelectedIndex = 1;
+            Field<ComboBox>(first, "cboDatabaseType").SelectedIndex = 0;
+            Assert.True(Field<TextBox>(first, "txtUsername").Enabled);
+            Field<Button>(first, "btnCancel").PerformClick();
+
             RegisterDatabaseForm form = RefreshDatabases(mainForm, Password, true);
             ComboBox databases = Field<ComboBox>(form, "cboDatabase");
             databases.SelectedIndex = databases.FindStringExact(Database);

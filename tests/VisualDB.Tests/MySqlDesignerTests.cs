@@ -27,6 +27,8 @@ namespace VisualDB.Tests
             SWF.DataGridView grid = Field<DataGridView>(designer, "grdColumns");
             grid.Rows.Add(null, "id", "int", false, true);
             grid.Rows.Add(null, "code", "varchar(10)", false, true);
+            // a row with only a type is skipped, and the named row after it still counts
+            grid.Rows.Add(null, null, "int", true, false);
             grid.Rows.Add(null, "note", "varchar(20)", true, false);
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
             Rename("parts");
@@ -42,6 +44,7 @@ namespace VisualDB.Tests
         {
             if (InSite())
                 return;
+            Sql("USE " + Database, "ALTER TABLE orders ADD price decimal(10,2) NOT NULL");
             MainForm mainForm = StartMainForm();
             Select(mainForm, DatabaseNodeText, "Tables", "orders");
             ClickMenu(mainForm, "EditTable");
@@ -49,18 +52,25 @@ namespace VisualDB.Tests
             SWF.DataGridView grid = Field<DataGridView>(designer, "grdColumns");
             grid.Rows[1].Cells["ColumnName"].Value = "title";
             grid.Rows[1].Cells["ColumnType"].Value = "varchar(60)";
+            grid.Rows[1].Cells["PrimaryKey"].Value = true;
+            grid.Rows[2].Cells["AllowNulls"].Value = true;
             TypeIntoNewRow(grid, "qty", "int");
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
             string script = ExecutePreview();
             Assert.Contains("CHANGE COLUMN name title varchar(60)", script);
             Assert.Contains("ADD COLUMN qty int", script);
-            Assert.Equal("id int(11) key,title varchar(60),qty int(11)", Columns("orders"));
+            Assert.Equal("id int(11) key,title varchar(60) key,price decimal(10,2),qty int(11)", Columns("orders"));
+
+            // a second save compares with the saved table: nothing is left to change
+            ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
+            Assert.Equal("", OpenForm<PreviewQueryForm>().Query);
+            Field<Button>(OpenForm<PreviewQueryForm>(), "btnCancel").PerformClick();
 
             DeleteColumnAndSave(mainForm, "orders", 1);
             script = ExecutePreview();
             Assert.Contains("DROP COLUMN title", script);
             Assert.DoesNotContain("qty", script);
-            Assert.Equal("id int(11) key,qty int(11)", Columns("orders"));
+            Assert.Equal("id int(11) key,price decimal(10,2),qty int(11)", Columns("orders"));
         }
 
         [Fact]
@@ -115,6 +125,7 @@ namespace VisualDB.Tests
         {
             if (InSite())
                 return;
+            Sql("USE " + Database, "CREATE PROCEDURE orders_over(IN least int) BEGIN SELECT id FROM orders WHERE id > least; END");
             MainForm mainForm = StartMainForm();
             string[][] steps = new[] {
                 new[] { "Views", "AddView", "CREATE VIEW `NewView` AS\r\n", "select id from orders" },
@@ -136,6 +147,7 @@ namespace VisualDB.Tests
             foreach (string[] step in new[] {
                 new[] { "Views", "order_names", "EditView", "DROP VIEW IF EXISTS `order_names`;\r\nCREATE OR REPLACE VIEW `order_names` AS select" },
                 new[] { "Stored Procedures", "count_orders", "EditStoredProcedure", "DROP PROCEDURE IF EXISTS `count_orders`;\r\nCREATE PROCEDURE `count_orders`() BEGIN SELECT COUNT(*) FROM orders; END" },
+                new[] { "Stored Procedures", "orders_over", "EditStoredProcedure", "DROP PROCEDURE IF EXISTS `orders_over`;\r\nCREATE PROCEDURE `orders_over`(IN `least` int" },
                 new[] { "Views", "order_names", "ScriptSelectView", "Select name from order_names" },
                 new[] { "Stored Procedures", "count_orders", "ScriptExecuteStoredProcedure", "CALL `count_orders`()" } })
             {

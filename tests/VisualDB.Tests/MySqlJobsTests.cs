@@ -78,6 +78,13 @@ namespace VisualDB.Tests
             Assert.Single(results.Controls.OfType<SWF.DataGridView>());
             Assert.Equal(0, Field<TabControl>(queryUC, "tabControlResults").SelectedIndex);
 
+            // with the database disconnected, the query's own error shows
+            Select(mainForm, DatabaseNodeText);
+            ClickMenu(mainForm, "DisconnectDatabase");
+            txtQuery.Text = "select 1";
+            queryUC.ExecuteCurrentQuery();
+            Assert.Contains("open", Field<TextBox>(queryUC, "txtMessages").Text);
+
             // a second query tab leaves the open folders of the connected database as they are
             TreeNode tables = Select(mainForm, DatabaseNodeText, "Tables");
             tables.Expand();
@@ -111,6 +118,11 @@ namespace VisualDB.Tests
                 "Insert into orders(id,name) values (?id,?name)",
                 "Update orders Set id=?id,name=?name where id=?id",
                 "Delete from orders where id=?id" }, scripts);
+
+            // the items without a Tag, the blank one and the Script parent, do nothing
+            foreach (SWF.MenuItem item in mainForm.trvObjects.ContextMenu.MenuItems.Cast<SWF.MenuItem>().Where(i => i.Tag == null))
+                item.PerformClick();
+            Assert.Equal(5, mainForm.tabControl.TabPages.Count);
         }
     }
 }

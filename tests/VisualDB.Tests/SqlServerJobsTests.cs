@@ -54,11 +54,12 @@ namespace VisualDB.Tests
             ClickMenu(mainForm, "NewQuery");
             QueryUC queryUC = SelectedTab<QueryUC>(mainForm);
             TextBox txtQuery = Field<TextBox>(queryUC, "txtQuery");
-            txtQuery.Text = "select name from orders; select 1 as a, 2.5 as b";
+            txtQuery.Text = "select name from orders; select 'a;b' as a, 2.5 as b";
             queryUC.ExecuteCurrentQuery();
             SWF.DataGridView[] grids = Field<FlowLayoutPanel>(queryUC, "flowLayoutPanel").Controls.OfType<SWF.DataGridView>().ToArray();
             Assert.Equal(2, grids.Length);
             Assert.Equal("pen", grids[0].Rows[0].Cells[0].Value);
+            Assert.Equal("a;b", grids[1].Rows[0].Cells[0].Value);
 
             txtQuery.Text = "select * from missing_table";
             queryUC.ExecuteCurrentQuery();
@@ -98,14 +99,20 @@ namespace VisualDB.Tests
             grid = Field<DataGridView>(designer, "grdColumns");
             grid.Rows[1].Cells["ColumnName"].Value = "title";
             grid.Rows[1].Cells["ColumnType"].Value = "varchar(60)";
+            grid.Rows[1].Cells["PrimaryKey"].Value = true;
             TypeIntoNewRow(grid, "qty", "int");
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
-            Assert.Contains("sp_rename N'orders.name', N'title', 'COLUMN'", ExecutePreview());
+            string script = ExecutePreview();
+            Assert.Contains("sp_rename N'orders.name', N'title', 'COLUMN'", script);
+            Assert.StartsWith("ALTER TABLE orders DROP CONSTRAINT [PRIMARY];", script);
             Assert.Equal("id int(11),title varchar(60),qty int(11)", Columns("orders"));
+            Assert.Equal("id,title", Scalar("SELECT GROUP_CONCAT(COLUMN_NAME ORDER BY ORDINAL_POSITION) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA='" + Database + "' AND TABLE_NAME='orders' AND COLUMN_KEY='PRI'"));
 
             // the selected middle column is the one dropped
             DeleteColumnAndSave(mainForm, "orders", 1);
-            Assert.Equal("ALTER TABLE orders DROP COLUMN title;", ExecutePreview().Trim());
+            script = ExecutePreview();
+            Assert.Contains("ALTER TABLE orders DROP COLUMN title;", script);
+            Assert.DoesNotContain("qty", script);
             Assert.Equal("id int(11),qty int(11)", Columns("orders"));
         }
 
@@ -139,15 +146,16 @@ namespace VisualDB.Tests
                 return;
             MainForm mainForm = StartMainForm();
             Select(mainForm, DatabaseNodeText, "Stored Procedures");
-            Assert.Equal("CREATE PROCEDURE [NewStoredProcedure] AS\r\n", RunScript(mainForm, "AddStoredProcedure", "SELECT COUNT(*) FROM orders"));
+            Assert.Equal("CREATE PROCEDURE [NewStoredProcedure] AS\r\n", RunScript(mainForm, "AddStoredProcedure", "BEGIN SELECT COUNT(*) AS NewStoredProcedureCount FROM orders; SELECT 1; END"));
             Select(mainForm, DatabaseNodeText);
             ClickMenu(mainForm, "Refresh");
 
             Select(mainForm, DatabaseNodeText, "Stored Procedures", "NewStoredProcedure");
-            Assert.Equal("DROP PROCEDURE [NewStoredProcedure];\r\nCREATE PROCEDURE `NewStoredProcedure` AS SELECT COUNT(*) FROM orders", RunScript(mainForm, "EditStoredProcedure"));
+            Assert.Equal("DROP PROCEDURE [NewStoredProcedure];\r\nCREATE PROCEDURE `NewStoredProcedure` AS BEGIN SELECT COUNT(*) AS NewStoredProcedureCount FROM orders; SELECT 1; END", RunScript(mainForm, "EditStoredProcedure"));
             ClickMenu(mainForm, "RenameStoredProcedure");
             Rename("CountAll");
-            ExecutePreview();
+            // only the procedure's own name changes, not the same text in its body
+            Assert.Contains("CREATE PROCEDURE `CountAll` AS BEGIN SELECT COUNT(*) AS NewStoredProcedureCount", ExecutePreview());
             Select(mainForm, DatabaseNodeText, "Stored Procedures", "CountAll");
             Assert.Equal("EXEC [CountAll]", RunScript(mainForm, "ScriptExecuteStoredProcedure"));
         }
