@@ -82,6 +82,7 @@ namespace VisualDB.Tests
         {
             if (InSite())
                 return;
+            Sql("USE " + Database, "ALTER TABLE orders ADD price decimal(10,2) NOT NULL");
             MainForm mainForm = StartMainForm();
             Select(mainForm, DatabaseNodeText, "Tables");
             ClickMenu(mainForm, "AddTable");
@@ -100,12 +101,13 @@ namespace VisualDB.Tests
             grid.Rows[1].Cells["ColumnName"].Value = "title";
             grid.Rows[1].Cells["ColumnType"].Value = "varchar(60)";
             grid.Rows[1].Cells["PrimaryKey"].Value = true;
+            grid.Rows[2].Cells["AllowNulls"].Value = true;
             TypeIntoNewRow(grid, "qty", "int");
             ClickToolBarButton(Field<ToolBar>(designer, "toolBar"), "SaveTable");
             string script = ExecutePreview();
             Assert.Contains("sp_rename N'orders.name', N'title', 'COLUMN'", script);
             Assert.StartsWith("ALTER TABLE orders DROP CONSTRAINT [PRIMARY];", script);
-            Assert.Equal("id int(11),title varchar(60),qty int(11)", Columns("orders"));
+            Assert.Equal("id int(11),title varchar(60),price decimal(10,2),qty int(11)", Columns("orders"));
             Assert.Equal("id,title", Scalar("SELECT GROUP_CONCAT(COLUMN_NAME ORDER BY ORDINAL_POSITION) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_SCHEMA='" + Database + "' AND TABLE_NAME='orders' AND COLUMN_KEY='PRI'"));
 
             // the selected middle column is the one dropped
@@ -113,7 +115,7 @@ namespace VisualDB.Tests
             script = ExecutePreview();
             Assert.Contains("ALTER TABLE orders DROP COLUMN title;", script);
             Assert.DoesNotContain("qty", script);
-            Assert.Equal("id int(11),qty int(11)", Columns("orders"));
+            Assert.Equal("id int(11),price decimal(10,2),qty int(11)", Columns("orders"));
         }
 
         [Fact]
