@@ -104,7 +104,10 @@ namespace VisualDB
                     break;
                 case "UnregisterDatabase":
                     // The answer arrives in unregisterDatabase_Click, which expects the selected
-                    // node to be a database node whose Tag is the IDatabaseDAL.
+                    // node to be a database node whose Tag is the IDatabaseDAL; on any other node,
+                    // such as the root selected at start, the main menu's item does nothing.
+                    if (!(trvObjects.SelectedNode.Tag is IDatabaseDAL))
+                        break;
                     MessageBox.Show("Confirm unregister database?", "Unregister", MessageBoxButtons.YesNo, MessageBoxIcon.Question, new EventHandler(unregisterDatabase_Click));
                     break;
                 case "ConnectDatabase":

@@ -27,6 +27,10 @@ namespace VisualDB.Tests
                 return;
             MainForm mainForm = StartMainForm();
 
+            // with the root selected, the main menu's Unregister Database does nothing
+            ClickMenu(mainForm, "UnregisterDatabase");
+            Assert.False(IsOpen<MessageBoxWindow>());
+
             Select(mainForm, DatabaseNodeText);
             ClickMenu(mainForm, "UnregisterDatabase");
             AnswerMessageBox("No");
