@@ -20,16 +20,14 @@ namespace VisualDB.DAL
         {
             StringBuilder sb = new StringBuilder();
             bool first;
-            ColumnEntity column;
             switch (scriptType)
             {
                 case ScriptType.Select:
                 case ScriptType.SelectAll:
                     sb.Append("Select ");
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (!first)
                             sb.Append(",");
                         else
@@ -45,9 +43,8 @@ namespace VisualDB.DAL
                         first = true;
                         // With no primary-key column the text ends in " where " and is not valid
                         // SQL; the same holds for Update and Delete.
-                        foreach (ColumnEntity col in columns)
+                        foreach (ColumnEntity column in columns)
                         {
-                            column = (ColumnEntity)col;
                             if (column.PrimaryKey)
                             {
                                 if (!first)
@@ -65,9 +62,8 @@ namespace VisualDB.DAL
                     sb.AppendFormat("Insert into {0}(", table.Name);
                     //column names
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (!first)
                             sb.Append(",");
                         else
@@ -77,9 +73,8 @@ namespace VisualDB.DAL
                     sb.Append(") values (");
                     //parameters symbols
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (!first)
                             sb.Append(",");
                         else
@@ -92,9 +87,8 @@ namespace VisualDB.DAL
                     sb.AppendFormat("Update {0} Set ", table.Name);
                     //column names
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (!first)
                             sb.Append(",");
                         else
@@ -106,9 +100,8 @@ namespace VisualDB.DAL
                     sb.Append(" where ");
                     //where
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (column.PrimaryKey)
                         {
                             if (!first)
@@ -123,9 +116,8 @@ namespace VisualDB.DAL
                     sb.AppendFormat("Delete from {0} where ", table.Name);
                     //where
                     first = true;
-                    foreach (ColumnEntity col in columns)
+                    foreach (ColumnEntity column in columns)
                     {
-                        column = (ColumnEntity)col;
                         if (column.PrimaryKey)
                         {
                             if (!first)
@@ -146,7 +138,6 @@ namespace VisualDB.DAL
             StringBuilder sb = new StringBuilder();            
             bool first = true;            
             sb.Append("Select ");
-            first = true;
             foreach (ColumnEntity column in columns)
             {
                 if (!first)

@@ -175,10 +175,8 @@ namespace VisualDB.DAL
                 // the whole type, with its length, precision and scale or values, e.g.
                 // "varchar(50)", "decimal(10,2)", "enum('S','M')"
                 column.Type = reader.GetString(1);
-                string isNull = reader.GetString(2);
-                column.AllowNulls = (isNull == "YES" ? true : false);
-                string isKey = reader.GetString(3);
-                column.PrimaryKey = (isKey == "PRI" ? true : false);
+                column.AllowNulls = reader.GetString(2) == "YES";
+                column.PrimaryKey = reader.GetString(3) == "PRI";
   
                 columns.Add(column);
             }
