@@ -31,7 +31,7 @@ namespace VisualDB.DAL
 
         public List<DatabaseEntity> GetDatabases(out string errors)
         {
-            var ret = new List<DatabaseEntity>();
+            var databases = new List<DatabaseEntity>();
             errors = "";
             try
             {
@@ -43,14 +43,14 @@ namespace VisualDB.DAL
                     SqlDataReader reader = command.ExecuteReader();
                     while (reader.Read())
                     {
-                        var drivedDb = new DatabaseEntity();
-                        drivedDb.DatabaseType = DatabaseType.GetDatabaseType("SQLServer");
-                        drivedDb.ServerName = DatabaseEntity.ServerName;
-                        drivedDb.DatabaseName = reader.GetString(0);
-                        drivedDb.Username = DatabaseEntity.Username;
-                        drivedDb.Password = DatabaseEntity.Password;
-                        drivedDb.UseWindowsAuthentication = DatabaseEntity.UseWindowsAuthentication;
-                        ret.Add(drivedDb);
+                        var database = new DatabaseEntity();
+                        database.DatabaseType = DatabaseType.GetDatabaseType("SQLServer");
+                        database.ServerName = DatabaseEntity.ServerName;
+                        database.DatabaseName = reader.GetString(0);
+                        database.Username = DatabaseEntity.Username;
+                        database.Password = DatabaseEntity.Password;
+                        database.UseWindowsAuthentication = DatabaseEntity.UseWindowsAuthentication;
+                        databases.Add(database);
                     }
                     reader.Close();
                 }
@@ -59,7 +59,7 @@ namespace VisualDB.DAL
             {
                 errors = ex.Message;
             }
-            return ret;
+            return databases;
         }
 
         #region IDatabaseDAL Members
@@ -162,7 +162,7 @@ namespace VisualDB.DAL
                 name = ((ViewEntity)tableView).Name;
             }
             List<ColumnEntity> columns = new List<ColumnEntity>();
-            SqlCommand command = new SqlCommand(String.Format("SELECT C.COLUMN_NAME, C.DATA_TYPE, C.CHARACTER_MAXIMUM_LENGTH, C.IS_NULLABLE,  CPK.CONSTRAINT_TYPE, C.NUMERIC_PRECISION, C.NUMERIC_SCALE " +
+            SqlCommand command = new SqlCommand("SELECT C.COLUMN_NAME, C.DATA_TYPE, C.CHARACTER_MAXIMUM_LENGTH, C.IS_NULLABLE,  CPK.CONSTRAINT_TYPE, C.NUMERIC_PRECISION, C.NUMERIC_SCALE " +
                     "FROM INFORMATION_SCHEMA.COLUMNS C " +
                     "LEFT JOIN (SELECT K.TABLE_NAME, K.COLUMN_NAME, TC.CONSTRAINT_TYPE FROM " +
                     "INFORMATION_SCHEMA.KEY_COLUMN_USAGE K " +
@@ -170,7 +170,7 @@ namespace VisualDB.DAL
                     "ON (K.TABLE_NAME=TC.TABLE_NAME AND K.CONSTRAINT_NAME=TC.CONSTRAINT_NAME) " +
                     "WHERE (K.TABLE_CATALOG=@Schema AND K.TABLE_NAME = @TableName AND TC.CONSTRAINT_TYPE='PRIMARY KEY')) CPK " +
                     "ON (C.TABLE_NAME=CPK.TABLE_NAME AND C.COLUMN_NAME=CPK.COLUMN_NAME) WHERE (C.TABLE_CATALOG=@Schema AND C.TABLE_NAME = @TableName) " +
-                    "ORDER BY C.ORDINAL_POSITION", name),
+                    "ORDER BY C.ORDINAL_POSITION",
                                                     _cnn);
             command.Parameters.AddWithValue("@Schema", DatabaseEntity.DatabaseName);
             command.Parameters.AddWithValue("@TableName", name);
@@ -193,8 +193,8 @@ namespace VisualDB.DAL
                     column.Type = colType;
                 var colIsNullable = reader.GetString(3);
                 column.AllowNulls = colIsNullable == "YES";
-                object obj = reader.GetValue(4);
-                column.PrimaryKey = (obj != null ? obj.ToString() == "PRIMARY KEY" : false);
+                object constraintType = reader.GetValue(4);
+                column.PrimaryKey = (constraintType != null ? constraintType.ToString() == "PRIMARY KEY" : false);
                 columns.Add(column);
             }
             reader.Close();
@@ -328,8 +328,7 @@ namespace VisualDB.DAL
         {
             DataSet ds = null;
             errors = "";
-            var queriesStr = query;
-            var queries = SplitStatements(queriesStr);
+            var queries = SplitStatements(query);
             try
             {
                 BeginTransaction();
@@ -361,8 +360,7 @@ namespace VisualDB.DAL
         {
             errors = "";
             int rowsAffected = 0;
-            var queriesStr = query;
-            var queries = SplitStatements(queriesStr);
+            var queries = SplitStatements(query);
             try
             {
                 BeginTransaction();               
