@@ -190,12 +190,12 @@ namespace VisualDB
 			{
 				// MySQL gets no Windows login choice here, so the radio buttons are hidden and the
 				// credential boxes enabled.
-				case "MySQL":
+				case DatabaseType.MySQL:
 					rdbSQLServerAuthentication.Visible = false;
 					rdbWindowsAuthentication.Visible = false;
 					SQLServerAuthentication();
 					break;
-				case "SQLServer":
+				case DatabaseType.SQLServer:
 					rdbSQLServerAuthentication.Visible = true;
 					rdbWindowsAuthentication.Visible = true;
 					// the credential boxes follow the authentication that stays checked

@@ -19,14 +19,15 @@ namespace VisualDB.DAL
 		{
 			IDatabaseDAL databaseDAL = null;
 
-			// The type name must match the strings used by ConfigurationHelper, "SQLServer" or
-			// "MySQL"; any other value leaves databaseDAL null and the assignment below throws.
+			// The type name must be one of the names ConfigurationHelper uses, DatabaseType.SQLServer
+			// or DatabaseType.MySQL; any other value leaves databaseDAL null and the assignment below
+			// throws.
 			switch (database.DatabaseType.Name)
 			{
-				case "SQLServer":
+				case DatabaseType.SQLServer:
 					databaseDAL = new SQLServerDAL(database);
 					break;
-				case "MySQL":
+				case DatabaseType.MySQL:
 					databaseDAL = new MySQLDAL(database);
 					break;
 				default:

@@ -44,7 +44,7 @@ namespace VisualDB.DAL
                     while (reader.Read())
                     {
                         var database = new DatabaseEntity();
-                        database.DatabaseType = DatabaseType.GetDatabaseType("SQLServer");
+                        database.DatabaseType = DatabaseType.GetDatabaseType(DatabaseType.SQLServer);
                         database.ServerName = DatabaseEntity.ServerName;
                         database.DatabaseName = reader.GetString(0);
                         database.Username = DatabaseEntity.Username;
@@ -136,7 +136,7 @@ namespace VisualDB.DAL
 
         public string SaveTable(bool newTable, TableEntity table, List<ColumnEntity> originalColumns, List<ColumnEntity> newColumns)
         {
-            return GenerateScriptSaveTable(DatabaseType.GetDatabaseType("SQLServer"), newTable, table, originalColumns, newColumns, "ADD", "ALTER COLUMN", "DROP COLUMN");
+            return GenerateScriptSaveTable(DatabaseType.GetDatabaseType(DatabaseType.SQLServer), newTable, table, originalColumns, newColumns, "ADD", "ALTER COLUMN", "DROP COLUMN");
         }
 
 

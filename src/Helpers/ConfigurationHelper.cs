@@ -72,7 +72,7 @@ namespace VisualDB.Helpers
 				{
 					case "System.Data.SqlClient":
 						SqlConnectionStringBuilder sqlServerBuilder = new SqlConnectionStringBuilder(connectionString.ConnectionString);
-						database.DatabaseType = DatabaseType.GetDatabaseType("SQLServer");
+						database.DatabaseType = DatabaseType.GetDatabaseType(DatabaseType.SQLServer);
 						database.ServerName = sqlServerBuilder.DataSource;
 						database.DatabaseName = sqlServerBuilder.InitialCatalog;
 						// When integrated security is on, the user name and password read here are
@@ -83,7 +83,7 @@ namespace VisualDB.Helpers
 						break;
 					case "MySql.Data.MySqlClient":
 						MySqlConnectionStringBuilder mysqlBuilder = new MySqlConnectionStringBuilder(connectionString.ConnectionString);
-						database.DatabaseType = DatabaseType.GetDatabaseType("MySQL");
+						database.DatabaseType = DatabaseType.GetDatabaseType(DatabaseType.MySQL);
 						database.ServerName = mysqlBuilder.Server;
 						database.DatabaseName = mysqlBuilder.Database;
 						database.Username = mysqlBuilder.UserID;
@@ -118,11 +118,11 @@ namespace VisualDB.Helpers
 			// still added and saved.
 			switch (database.DatabaseType.Name)
 			{
-				case "SQLServer":
+				case DatabaseType.SQLServer:
 					connectionStringSettings.ProviderName = "System.Data.SqlClient";
 					connectionStringSettings.ConnectionString = BuildSqlServerConnectionString(database);
 					break;
-				case "MySQL":
+				case DatabaseType.MySQL:
 					connectionStringSettings.ProviderName = "MySql.Data.MySqlClient";
 					connectionStringSettings.ConnectionString = BuildMySqlConnectionString(database);
 					break;
@@ -153,11 +153,11 @@ namespace VisualDB.Helpers
 			connectionStringSettings.Name = database.Name;
 			switch (database.DatabaseType.Name)
 			{
-				case "SQLServer":
+				case DatabaseType.SQLServer:
 					connectionStringSettings.ProviderName = "System.Data.SqlClient";
 					connectionStringSettings.ConnectionString = BuildSqlServerConnectionString(database);
 					break;
-				case "MySQL":
+				case DatabaseType.MySQL:
 					connectionStringSettings.ProviderName = "MySql.Data.MySqlClient";
 					connectionStringSettings.ConnectionString = BuildMySqlConnectionString(database);
 					break;
