@@ -107,7 +107,7 @@ namespace VisualDB.Helpers
 		/// <param name="database">The database.</param>
 		public void AddRegisteredDatabase(DatabaseEntity database)
 		{
-			//get a reference to the web.configuration file
+			//get a reference to the web.config file
 			Configuration webConfiguration = WebConfigurationManager.OpenWebConfiguration("~");
 
 			// Name is the key used later by update and delete, so it must be unique within the
@@ -133,7 +133,7 @@ namespace VisualDB.Helpers
 			// add the connection string
 			webConfiguration.ConnectionStrings.ConnectionStrings.Add(connectionStringSettings);
 
-			// save the web.configuration file in full: under Mono, a save of the modified parts
+			// save the web.config file in full: under Mono, a save of the modified parts
 			// alone writes an empty file when the entry was there already
 			webConfiguration.Save(ConfigurationSaveMode.Full);
 		}
@@ -144,7 +144,7 @@ namespace VisualDB.Helpers
 		/// <param name="database">The database.</param>
 		public void UpdateRegisteredDatabase(DatabaseEntity database)
 		{
-			//get a reference to the web.configuration file
+			//get a reference to the web.config file
 			Configuration webConfiguration = WebConfigurationManager.OpenWebConfiguration("~");
 
 			// Looked up by name, so the name itself cannot change here; an unknown name returns
@@ -175,13 +175,13 @@ namespace VisualDB.Helpers
 		/// <param name="database">The database.</param>
 		public void DeleteRegisteredDatabase(DatabaseEntity database)
 		{
-			//get a reference to the web.configuration file
+			//get a reference to the web.config file
 			Configuration webConfiguration = WebConfigurationManager.OpenWebConfiguration("~");
 
 			//remove the connection string
 			webConfiguration.ConnectionStrings.ConnectionStrings.Remove(database.Name);
 
-			// save the web.configuration file in full: a save of the modified parts alone does not
+			// save the web.config file in full: a save of the modified parts alone does not
 			// write a removed entry out under Mono
 			webConfiguration.Save(ConfigurationSaveMode.Full);
 		}
