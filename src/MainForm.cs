@@ -59,9 +59,6 @@ namespace VisualDB
             TableEntity table = null;
             TabPage tabPage = null;
             AddEditTableUC addEditTableUC = null;
-            TabPage tabPageEdit = null;
-            AddEditTableUC addEditTableUCEdit = null;
-            TableEntity tableEdit = null;
             ViewEntity view = null;
             StoredProcedureEntity storedProcedure = null;
             AboutForm about = null;
@@ -161,19 +158,19 @@ namespace VisualDB
                     // get database connection
                     databaseDAL = (IDatabaseDAL)trvObjects.SelectedNode.Parent.Parent.Tag;
                     // get entity
-                    tableEdit = (TableEntity)trvObjects.SelectedNode.Tag;
+                    table = (TableEntity)trvObjects.SelectedNode.Tag;
                     // create tab page and user control
-                    tabPageEdit = new TabPage(string.Format("Table '{0}'", tableEdit.Name));
-                    addEditTableUCEdit = new AddEditTableUC(databaseDAL, tableEdit, AddEditMode.Edit);
-                    addEditTableUCEdit.Dock = DockStyle.Fill;
-                    tabPageEdit.Controls.Add(addEditTableUCEdit);
-                    tabControl.SelectedIndex = tabControl.TabPages.Add(tabPageEdit);
+                    tabPage = new TabPage(string.Format("Table '{0}'", table.Name));
+                    addEditTableUC = new AddEditTableUC(databaseDAL, table, AddEditMode.Edit);
+                    addEditTableUC.Dock = DockStyle.Fill;
+                    tabPage.Controls.Add(addEditTableUC);
+                    tabControl.SelectedIndex = tabControl.TabPages.Add(tabPage);
                     break;
                 case "RenameTable":
                     // OldName is fixed here from the entity. renameForm_Closed reads the tree
                     // selection again, so the selection must not move while the dialog is open.
-                    TableEntity tableForRename = (TableEntity)trvObjects.SelectedNode.Tag;
-                    renameForm = new RenameForm("Rename Table", RenameType.Table, tableForRename.Name);
+                    table = (TableEntity)trvObjects.SelectedNode.Tag;
+                    renameForm = new RenameForm("Rename Table", RenameType.Table, table.Name);
                     renameForm.Closed += new EventHandler(renameForm_Closed);
                     renameForm.ShowDialog(this);
                     break;
