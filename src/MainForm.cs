@@ -20,7 +20,7 @@ namespace VisualDB
         /// </summary>
         /// <param name="sender">The sender</param>
         /// <param name="e">The event arguments</param>
-        private void frmMain_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             // initialize the form
             InitializeForm();
@@ -489,7 +489,7 @@ namespace VisualDB
         internal TreeView trvObjects;
         internal TabControl tabControl;
         internal ToolBar mainToolBar;
-        private MenuItem menuItemAbout;
+        private MenuItem menuItemHelp;
         private MenuItem menuItem23;
         private MenuItem menuItem22;
         private MenuItem menuItem24;
@@ -538,7 +538,7 @@ namespace VisualDB
             this.menuItem19 = new MenuItem();
             this.menuItem2 = new MenuItem();
             this.menuItem3 = new MenuItem();
-            this.menuItemAbout = new MenuItem();
+            this.menuItemHelp = new MenuItem();
             this.menuItem23 = new MenuItem();
             this.splitContainer1 = new SplitContainer();
             this.mainToolBar = new ToolBar();
@@ -653,7 +653,7 @@ namespace VisualDB
             // 
             this.mainMenu.DragTargets = new Component[0];
             this.mainMenu.Location = new System.Drawing.Point(0, 0);
-            this.mainMenu.MenuItems.AddRange(new MenuItem[] { this.menuItem1, this.menuItemAbout });
+            this.mainMenu.MenuItems.AddRange(new MenuItem[] { this.menuItem1, this.menuItemHelp });
             this.mainMenu.Name = "mainMenu";
             this.mainMenu.Size = new System.Drawing.Size(100, 22);
             this.mainMenu.MenuClick += new MenuEventHandler(this.mainMenu_MenuClick);
@@ -701,13 +701,13 @@ namespace VisualDB
             this.menuItem3.Tag = "DisconnectDatabase";
             this.menuItem3.Text = "Disconnect Database";
             // 
-            // menuItemAbout
+            // menuItemHelp
             // 
-            this.menuItemAbout.DragTargets = new Component[0];
-            this.menuItemAbout.Index = 1;
-            this.menuItemAbout.MenuItems.AddRange(new MenuItem[] {
+            this.menuItemHelp.DragTargets = new Component[0];
+            this.menuItemHelp.Index = 1;
+            this.menuItemHelp.MenuItems.AddRange(new MenuItem[] {
                                                                      this.menuItem23});
-            this.menuItemAbout.Text = "Help";
+            this.menuItemHelp.Text = "Help";
             // 
             // menuItem23
             // 
@@ -1205,7 +1205,7 @@ namespace VisualDB
             this.Location = new System.Drawing.Point(15, 15);
             this.Size = new System.Drawing.Size(532, 320);
             this.Text = "VisualDB";
-            this.Load += new EventHandler(this.frmMain_Load);
+            this.Load += new EventHandler(this.MainForm_Load);
             this.ResumeLayout(false);
         }
 

@@ -31,7 +31,7 @@ namespace VisualDB
             this.btnExecute.TabIndex = 0;
             this.btnExecute.Text = "Execute";
             this.btnExecute.TextImageRelation = Gizmox.WebGUI.Forms.TextImageRelation.Overlay;
-            this.btnExecute.Click += new System.EventHandler(this.btnOk_Click);
+            this.btnExecute.Click += new System.EventHandler(this.btnExecute_Click);
             // 
             // btnCancel
             // 

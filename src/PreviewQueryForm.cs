@@ -30,7 +30,7 @@ namespace VisualDB
         /// Closes only on success; otherwise the dialog stays open with the server message so the
         /// script can be edited and run again.
         /// </summary>
-        private void btnOk_Click(object sender, EventArgs e)
+        private void btnExecute_Click(object sender, EventArgs e)
         {
             string errors;
             // The script is taken from the text box, so edits made in the preview are what runs.

@@ -52,7 +52,7 @@ namespace VisualDB
 
 		#region Events
 
-		private void frmConnectDatabase_Load(object sender, System.EventArgs e)
+		private void RegisterDatabaseForm_Load(object sender, System.EventArgs e)
 		{
 			//set the focus to the first control on load of the form
 			txtServerName.Focus();
@@ -427,7 +427,7 @@ namespace VisualDB
 			this.Location = new System.Drawing.Point(15, 15);
 			this.Size = new System.Drawing.Size(390, 284);
 			this.Text = "Connect Database";
-			this.Load += new System.EventHandler(this.frmConnectDatabase_Load);
+			this.Load += new System.EventHandler(this.RegisterDatabaseForm_Load);
 			this.ResumeLayout(false);
 
 		}
