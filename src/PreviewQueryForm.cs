@@ -34,7 +34,7 @@ namespace VisualDB
         {
             string errors;
             // The script is taken from the text box, so edits made in the preview are what runs.
-            int rows = _databaseDAL.ExecuteCommand(Query, out errors);
+            _databaseDAL.ExecuteCommand(Query, out errors);
             if (errors == "")
             {
                 this.DialogResult = DialogResult.OK;

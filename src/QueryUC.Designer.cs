@@ -159,7 +159,7 @@ namespace VisualDB
             // 
             this.btnExecuteQuery.CustomStyle = "";
             this.btnExecuteQuery.DragTargets = new Gizmox.WebGUI.Forms.Component[0];
-            this.btnExecuteQuery.Image = (Gizmox.WebGUI.Common.Resources.ResourceHandle)(new Gizmox.WebGUI.Common.Resources.ImageResourceHandle());
+            this.btnExecuteQuery.Image = new Gizmox.WebGUI.Common.Resources.ImageResourceHandle();
             this.btnExecuteQuery.ImageKey = null;
             this.btnExecuteQuery.Name = "btnExecuteQuery";
             this.btnExecuteQuery.Pushed = true;
