@@ -85,11 +85,11 @@ namespace VisualDB
                 case "RefreshStoredProcedures":
                     // This expects the selected node to be a Tables, Views or Stored Procedures
                     // folder. Only that folder is reset; its siblings keep their loaded children.
-                    TreeNode parentNode = trvObjects.SelectedNode;
-                    parentNode.Nodes.Clear();
-                    parentNode.IsExpanded = false;
-                    parentNode.Loaded = false;
-                    parentNode.HasNodes = true;
+                    TreeNode folderNode = trvObjects.SelectedNode;
+                    folderNode.Nodes.Clear();
+                    folderNode.IsExpanded = false;
+                    folderNode.Loaded = false;
+                    folderNode.HasNodes = true;
                     break;
                 case "RegisterDatabase":
                     // show database registration form
